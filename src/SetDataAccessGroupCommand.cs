@@ -1,0 +1,51 @@
+using UserAdministrator2;
+
+namespace UserAdministrator2
+{
+	internal class SetDataAccessGroupCommand : ICommandInterface
+	{
+		private UserAdministratorModel model;
+		private User user;
+		private DataAccessGroup dataAccessGroup;
+		private DataAccessGroup oldDataAccessGroup;
+		private IUserAdministratorDataObject selectedDataObject;
+		
+		public SetDataAccessGroupCommand(UserAdministratorModel model, User user, DataAccessGroup dataAccessGroup, IUserAdministratorDataObject selectedDataObject)
+		{
+			this.model = model;
+			this.user =user;
+			this.dataAccessGroup = dataAccessGroup;
+			this.selectedDataObject = selectedDataObject;
+		}
+		
+		#region CommandInterface Members
+
+		public void Execute()
+		{
+			oldDataAccessGroup = user.DataAccessGroupMember;
+			user.DataAccessGroupMember = dataAccessGroup;
+		}
+
+		public bool Executed
+		{
+			get { return oldDataAccessGroup != null; }
+		}
+
+		public object UpdateDataObject
+		{
+			get { return selectedDataObject; }
+		}
+
+		public bool CanUndo
+		{
+			get { return true; }
+		}
+
+		public void Undo()
+		{
+			user.DataAccessGroupMember = oldDataAccessGroup;
+		}
+
+		#endregion
+	}
+}
