@@ -68,7 +68,7 @@ namespace UserAdministrator2
 				if (passwordNode != null)
 				{
 					string encryptedPassword2 = passwordNode.InnerText;
-					DecryptPassword(user, encryptedPassword2);
+					user.Password = DecryptPassword(user, encryptedPassword2);
 				}
 				
 				XmlNode group = xmlNode["AccessGroup"];

@@ -226,9 +226,9 @@ namespace UserAdministrator2
 			{
 				return;
 			}
-			// Names are checked against users through UserByName. OK keeps the text selected for
+			// Names are checked against the other function groups. OK keeps the text selected for
 			// editing; Cancel restores the group's current name.
-			if (Data.UserByName(groupNameTextBox.Text) != null)
+			if (Data.FunctionRightGroupByName(groupNameTextBox.Text) != null)
 			{
 				if (MessageBox.Show("Name already exists!", "Name error", MessageBoxButtons.OKCancel, MessageBoxIcon.Error) == DialogResult.OK)
 

@@ -194,6 +194,9 @@ namespace UserAdministrator2
 			// 
 			// Anchor=TopLeft - default
 			this.headerLabel.BackColor = System.Drawing.Color.Transparent;
+			// GDI+ text: under Mono, GDI text in an auto-sized label with a border is measured too
+			// short and not drawn.
+			this.headerLabel.UseCompatibleTextRendering = true;
 			this.headerLabel.Location = new System.Drawing.Point(10, 5);
 			this.headerLabel.Name = "headerLabel";
 			this.headerLabel.Size = new System.Drawing.Size(50, 15);

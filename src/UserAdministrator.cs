@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using UserAdministrator2;
 using DataAccess;
+using FunctionAccess;
 
 namespace UserAdministrator2
 {

@@ -820,7 +820,7 @@ namespace UserAdministrator2
 				}
 				catch (System.Exception exception)
 				{
-					string errorMessage = TextManager.GetString("FileReadError");
+					string errorMessage = TextManager.GetString("ErrorWriteFile");
 					// The %FILENAME% placeholder in the localized text is replaced by the chosen
 					// path.
 					errorMessage = errorMessage.Replace("%FILENAME%", dialog.FileName);
@@ -841,11 +841,9 @@ namespace UserAdministrator2
 						MessageBoxButtons.YesNoCancel,
 						MessageBoxIcon.Question))
 				{
-					case DialogResult.Yes:
-						break;
 					case DialogResult.No:
 						break;
-					case DialogResult.OK:
+					case DialogResult.Yes:
 						SaveData();
 						break;
 
@@ -868,9 +866,9 @@ namespace UserAdministrator2
 				}
 				catch (System.Exception exception)
 				{
-					string errorMessage = TextManager.GetString("FileReadError");
+					string errorMessage = TextManager.GetString("ErrorReadFile");
 					errorMessage = errorMessage.Replace("%FILENAME%", dialog.FileName);
-					MessageBox.Show(errorMessage + "\n(" + exception.Message + ")", TextManager.GetString("FileReadErrorCaption"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+					MessageBox.Show(errorMessage + "\n(" + exception.Message + ")", TextManager.GetString("ErrorReadFileCaption"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 			}
 		}

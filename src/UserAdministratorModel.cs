@@ -161,6 +161,8 @@ namespace UserAdministrator2
                     FunctionGroupsUpdated((FunctionRightGroup)updateObject);
                 if (DataAccessGroupsUpdated != null && updateObject is DataAccessGroup)
                     DataAccessGroupsUpdated((DataAccessGroup)updateObject);
+                if (DataUpdated != null)
+                    DataUpdated();
             }
             catch (Exception)
             { }

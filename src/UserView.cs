@@ -135,8 +135,8 @@ namespace UserAdministrator2
     }
 
     /// <summary>
-    /// Rebuilds every control from the user. Setting the checkbox can raise CheckedChanged, which
-    /// may queue a command while the panel is only refreshing.
+    /// Rebuilds every control from the user. Setting the checkbox raises CheckedChanged, which
+    /// issues no command for a user who is already an administrator.
     /// </summary>
     private void UpdateData()
     {
@@ -351,7 +351,8 @@ namespace UserAdministrator2
     }
 
     /// <summary>
-    /// Both Enter and Leave push a password command, even when the text is unchanged.
+    /// Runs on both Enter and Leave, so an unchanged password must return early to avoid an
+    /// empty command.
     /// </summary>
     private void passwordTextBox_Enter(object sender, System.EventArgs e)
     {
@@ -365,6 +366,10 @@ namespace UserAdministrator2
 
     private void UpdatePassword()
     {
+      if ( user.Password == passwordTextBox.Text )
+      {
+        return;
+      }
       model.ExecuteCommand( new UpdatePasswordCommand( user, passwordTextBox.Text ) );
     }
 
@@ -375,8 +380,9 @@ namespace UserAdministrator2
 
     private void administratorCheckBox_CheckedChanged(object sender, System.EventArgs e)
     {
-      // Unchecking issues no command; only checking assigns the administrator group.
-      if ( administratorCheckBox.Checked )
+      // Unchecking issues no command; only checking assigns the administrator group, and a
+      // refresh of an administrator's panel changes nothing.
+      if ( administratorCheckBox.Checked && !user.IsAdministrator )
       {
         model.ExecuteCommand( new SetDataAccessGroupCommand( model, user, DataAccessGroup.AdministratorGroup, user ) );
       }
