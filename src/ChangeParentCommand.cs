@@ -7,6 +7,7 @@ namespace UserAdministrator2
 		private DataAccessGroup dataAccessGroup;
 		private DataAccessGroup newParent;
 		private DataAccessGroup oldParent;
+		private bool executed;
 		private UserAdministratorModel model;
 		
 		public ChangeParentCommand(UserAdministratorModel model, DataAccessGroup dataAccessGroup, DataAccessGroup newParent)
@@ -40,11 +41,12 @@ namespace UserAdministrator2
 			oldParent = Data.FindParent(dataAccessGroup);
 			RemoveFromParent(dataAccessGroup, oldParent);
 			AddToParent(dataAccessGroup, newParent);
+			executed = true;
 		}
 
 		public bool Executed
 		{
-			get { return oldParent != null;}
+			get { return executed;}
 		}
 		
 		private void AddToParent(DataAccessGroup dataAccessGroup, DataAccessGroup newParent)

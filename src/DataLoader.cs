@@ -120,7 +120,7 @@ namespace UserAdministrator2
 		public void StoreFile(UserAdministratorData data, string filename)
 		{
 			XmlDocument xmlDoc = new XmlDocument();
-			xmlDoc.CreateXmlDeclaration("1.0", Encoding.UTF8.EncodingName, "yes");
+			xmlDoc.AppendChild(xmlDoc.CreateXmlDeclaration("1.0", Encoding.UTF8.WebName, "yes"));
 			XmlElement rootElement = xmlDoc.CreateElement(RootNodeName);
 			xmlDoc.AppendChild(rootElement);
 			

@@ -10,7 +10,7 @@ namespace UserAdministrator2
 	internal class DeleteCommand : ICommandInterface
 	{
 		UserAdministratorData data;
-		DataAccessGroup oldParent;
+		Dictionary<DataAccessGroup, DataAccessGroup> oldParents = new Dictionary<DataAccessGroup, DataAccessGroup>();
 		List<IUserAdministratorDataObject> deleteObjects;
 		
 		public DeleteCommand(UserAdministratorData data, List<IUserAdministratorDataObject> objects)
@@ -40,7 +40,7 @@ namespace UserAdministrator2
 				}
 				if (o is DataAccessGroup)
 				{
-					oldParent = Data.FindParent(o as DataAccessGroup);
+					oldParents[o as DataAccessGroup] = Data.FindParent(o as DataAccessGroup);
 					Data.Remove(o as DataAccessGroup);
 				}
 			}
@@ -75,7 +75,7 @@ namespace UserAdministrator2
 				}
 				if (o is DataAccessGroup)
 				{
-					Data.Add(o as DataAccessGroup, oldParent);
+					Data.Add(o as DataAccessGroup, oldParents[o as DataAccessGroup]);
 				}
 			}
 		}

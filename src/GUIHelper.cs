@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -44,10 +45,13 @@ namespace UserAdministrator2
 			// control's own background colour.
 			if ((e.State & DrawItemState.Selected) != 0)
 			{
+				backgroundBrush.Dispose();
 				backgroundBrush = UISettings.SelectionBrush;
 			}
 
 			e.Graphics.FillRectangle(backgroundBrush, e.Bounds);
+			if (backgroundBrush != UISettings.SelectionBrush)
+				backgroundBrush.Dispose();
 			e.DrawFocusRectangle();
 		}
 
@@ -82,7 +86,7 @@ namespace UserAdministrator2
 			DrawItem(sender, e, DataAccessGroupImage);
 		}
 
-		// Draw data object with image in list box
+		// Draw data object with image in list box or combo box
 		public static void DrawItem(object sender, DrawItemEventArgs e, Image image)
 		{
 			// An index of -1 has no item behind it, so nothing is painted.
@@ -90,10 +94,11 @@ namespace UserAdministrator2
 			{
 				return;
 			}
-			ListBox listBox = (ListBox)sender;
+			Control listBox = (Control)sender;
+			IList items = sender is ComboBox ? (IList)((ComboBox)sender).Items : ((ListBox)sender).Items;
 			DrawItemBackground(sender as Control, e);
 			e.Graphics.DrawImage(image, new Point(2, e.Bounds.Y));
-			IUserAdministratorDataObject userObject = (IUserAdministratorDataObject)listBox.Items[e.Index];
+			IUserAdministratorDataObject userObject = (IUserAdministratorDataObject)items[e.Index];
 			// The name starts 5 pixels past the icon. For example, a 16-pixel icon puts the text
 			// at Bounds.X + 21.
 			e.Graphics.DrawString(

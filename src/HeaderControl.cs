@@ -142,7 +142,7 @@ namespace UserAdministrator2
 		{
 			get
 			{
-				return (contentPanel.Size.Height == 0);
+				return IsMinimized(this.Parent as SplitterPanel);
 			}
 		}
 

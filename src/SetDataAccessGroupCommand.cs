@@ -8,6 +8,7 @@ namespace UserAdministrator2
 		private User user;
 		private DataAccessGroup dataAccessGroup;
 		private DataAccessGroup oldDataAccessGroup;
+		private bool executed;
 		private IUserAdministratorDataObject selectedDataObject;
 		
 		public SetDataAccessGroupCommand(UserAdministratorModel model, User user, DataAccessGroup dataAccessGroup, IUserAdministratorDataObject selectedDataObject)
@@ -24,11 +25,12 @@ namespace UserAdministrator2
 		{
 			oldDataAccessGroup = user.DataAccessGroupMember;
 			user.DataAccessGroupMember = dataAccessGroup;
+			executed = true;
 		}
 
 		public bool Executed
 		{
-			get { return oldDataAccessGroup != null; }
+			get { return executed; }
 		}
 
 		public object UpdateDataObject

@@ -7,6 +7,7 @@ namespace UserAdministrator2
 		User user;
 		string newPassword;
 		string oldPassword;
+		bool executed;
 		
 		public UpdatePasswordCommand(User user, string password)
 		{
@@ -20,11 +21,12 @@ namespace UserAdministrator2
 		{
 			oldPassword = user.Password;
 			user.Password = newPassword;
+			executed = true;
 		}
 
 		public bool Executed
 		{
-			get { return oldPassword != null; }
+			get { return executed; }
 		}
 
 		public object UpdateDataObject

@@ -56,7 +56,14 @@ namespace UserAdministrator2
 			}
 			set
 			{
-				dataAccessGroupMember = DataAccessGroup.AdministratorGroup;
+				if (value)
+				{
+					dataAccessGroupMember = DataAccessGroup.AdministratorGroup;
+				}
+				else if (IsAdministrator)
+				{
+					dataAccessGroupMember = null;
+				}
 			}
 		}
 

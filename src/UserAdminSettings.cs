@@ -24,9 +24,11 @@ namespace UserAdministrator2
                 // empty string rather than failing.
                 try
                 {
-                    RegistryKey regkey = GetRegistryKey(false);
-                    string result = regkey.GetValue("RightsFile").ToString();
-                    return result;
+                    using (RegistryKey regkey = GetRegistryKey(false))
+                    {
+                        string result = regkey.GetValue("RightsFile").ToString();
+                        return result;
+                    }
                 }
                 catch (Exception)
                 {

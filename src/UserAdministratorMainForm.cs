@@ -305,6 +305,8 @@ namespace UserAdministrator2
 			Brush backgroundBrush = e.Node == dataAccessGroupsTree.SelectedNode ? UISettings.SelectionBrush : new SolidBrush(UISettings.ControlBackgroundColor);
 			
 			e.Graphics.FillRectangle(backgroundBrush, e.Bounds);
+			if (backgroundBrush != UISettings.SelectionBrush)
+				backgroundBrush.Dispose();
 
 			e.Graphics.DrawString(e.Node.Text, dataAccessGroupsTree.Font, Brushes.Black, new Point(e.Bounds.Left, e.Bounds.Top));
 
@@ -725,11 +727,11 @@ namespace UserAdministrator2
 				return false;
 			}
 
-			// The context menu opens at the mouse, so its top-left corner in screen coordinates
-			// stands in for the point that was right-clicked. It is converted to list client
-			// coordinates for the hit test.
-			System.Drawing.Point p = new Point(listBox.ContextMenuStrip.Bounds.X, 
-												listBox.ContextMenuStrip.Bounds.Y);
+			// The context menu opens at the mouse, so the mouse position in screen coordinates
+			// stands for the point that was right-clicked (the menu's own bounds are not yet
+			// moved there while it is opening). It is converted to list client coordinates for
+			// the hit test.
+			System.Drawing.Point p = Control.MousePosition;
 
 			int index = listBox.IndexFromPoint(listBox.PointToClient(p));
 			if (index >= 0)
@@ -827,6 +829,7 @@ namespace UserAdministrator2
 					MessageBox.Show(errorMessage + "\n(" + exception.Message + ")", TextManager.GetString("ErrorWriteFileCaption"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 			}
+			dialog.Dispose();
 		}
 
 		//---------------------------------------------------------------------------
@@ -871,6 +874,7 @@ namespace UserAdministrator2
 					MessageBox.Show(errorMessage + "\n(" + exception.Message + ")", TextManager.GetString("ErrorReadFileCaption"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 			}
+			dialog.Dispose();
 		}
 
 		//---------------------------------------------------------------------------

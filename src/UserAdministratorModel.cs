@@ -37,13 +37,16 @@ namespace UserAdministrator2
 
         public void LoadData()
         {
-            // Any load failure falls back to an empty data set instead of propagating.
+            // Only a rights file that does not exist yet falls back to an empty data set; any other
+            // load failure propagates, so that a later store can't overwrite the stored data.
             try
             {
                 data = new DataLoader(this).Load();
             }
             catch (Exception)
             {
+                if (File.Exists(UserAdminSettings.RightFile))
+                    throw;
                 data = new UserAdministratorData();
             }
         }
@@ -83,9 +86,10 @@ namespace UserAdministrator2
 
         private void LoadApplicationRights()
         {
-            // Falls back to a relative ApplicationData folder when the registry value is absent,
-            // so it resolves against the current working directory.
-            string path = (string)Registry.GetValue(RegistryPath, "ApplicationRights", ".\\ApplicationData");
+            // Falls back to a relative ApplicationData folder when the registry value or its key is
+            // absent (GetValue gives null for a missing key), so it resolves against the current
+            // working directory.
+            string path = (string)Registry.GetValue(RegistryPath, "ApplicationRights", null) ?? ".\\ApplicationData";
             DirectoryInfo dir = new DirectoryInfo(path);
             if (!dir.Exists)
                 throw new FileNotFoundException("No administrated applications found!");

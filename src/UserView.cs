@@ -149,8 +149,12 @@ namespace UserAdministrator2
       administratorCheckBox.Checked = user.IsAdministrator;
       userDataAccessGroup.Items.Clear();
       userDataAccessGroupsTree.Nodes.Clear();
-      // A new ImageList is created on each refresh; image index 0 in AddNode refers to this single
-      // image.
+      // A new ImageList is created on each refresh, and the previous one released; image index 0
+      // in AddNode refers to this single image.
+      if ( userDataAccessGroupsTree.ImageList != null )
+      {
+        userDataAccessGroupsTree.ImageList.Dispose();
+      }
       ImageList imageList = new ImageList();
       imageList.Images.Add( GUIHelper.DataAccessGroupImage );
       userDataAccessGroupsTree.ImageList = imageList;
@@ -366,7 +370,8 @@ namespace UserAdministrator2
 
     private void UpdatePassword()
     {
-      if ( user.Password == passwordTextBox.Text )
+      // A password never set shows as an empty box.
+      if ( ( user.Password ?? "" ) == passwordTextBox.Text )
       {
         return;
       }

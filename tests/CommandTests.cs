@@ -92,7 +92,7 @@ namespace UserAdministrator2.Tests
 		{
 			UserAdministratorModel model = TestData.NewModel();
 			User user = AddUser(model, "anna");
-			user.Password = "old";
+			model.ExecuteCommand(new UpdatePasswordCommand(user, "old"));
 			model.ExecuteCommand(new UpdatePasswordCommand(user, "Gr\u00f6\u00dfe1"));
 			string file = TestData.TempFile();
 			new DataLoader(model).StoreFile(model.Data, file);
@@ -100,6 +100,8 @@ namespace UserAdministrator2.Tests
 			Assert.Equal("Gr\u00f6\u00dfe1", new DataLoader(model).LoadFile(file).UserByName("anna").Password);
 			model.Undo();
 			Assert.Equal("old", user.Password);
+			model.Undo();
+			Assert.Null(user.Password);
 		}
 
 		[Fact]
@@ -133,11 +135,14 @@ namespace UserAdministrator2.Tests
 			DataAccessGroup north = AddDataAccessGroup(model, "North", null);
 			DataAccessGroup south = AddDataAccessGroup(model, "South", null);
 			User user = AddUser(model, "anna");
-			user.DataAccessGroupMember = north;
+			model.ExecuteCommand(new SetDataAccessGroupCommand(model, user, north, user));
 			model.ExecuteCommand(new SetDataAccessGroupCommand(model, user, south, user));
 			Assert.Same(south, user.DataAccessGroupMember);
 			model.Undo();
 			Assert.Same(north, user.DataAccessGroupMember);
+			model.Undo();
+			Assert.Null(user.DataAccessGroupMember);
+			Assert.Equal(new[] { user }, model.Data.Users);
 
 			model.ExecuteCommand(new SetDataAccessGroupCommand(model, user, DataAccessGroup.AdministratorGroup, user));
 			Assert.True(user.IsAdministrator);
@@ -146,6 +151,8 @@ namespace UserAdministrator2.Tests
 			User loaded = new DataLoader(model).LoadFile(file).UserByName("anna");
 			Assert.True(loaded.IsAdministrator);
 			Assert.Equal("RootDAG", loaded.DataAccessGroupMember.Name);
+			loaded.IsAdministrator = false;
+			Assert.False(loaded.IsAdministrator);
 		}
 
 		[Fact]
@@ -193,6 +200,12 @@ namespace UserAdministrator2.Tests
 			Assert.Equal(new[] { harbour }, north.Children);
 			Assert.Empty(south.Children);
 
+			model.ExecuteCommand(new ChangeParentCommand(model, south, north));
+			Assert.Equal(new[] { north }, model.Data.DataAccessGroups);
+			model.Undo();
+			Assert.Equal(new[] { harbour }, north.Children);
+			Assert.Equal(new[] { north, south }, model.Data.DataAccessGroups);
+
 			ChangeParentCommand intoOwnSubtree = new ChangeParentCommand(model, north, harbour);
 			model.ExecuteCommand(intoOwnSubtree);
 			Assert.False(intoOwnSubtree.Executed);
@@ -209,16 +222,20 @@ namespace UserAdministrator2.Tests
 			model.ExecuteCommand(new AddFunctionRightGroupCommand(model.Data, group));
 			DataAccessGroup north = AddDataAccessGroup(model, "North", null);
 			DataAccessGroup harbour = AddDataAccessGroup(model, "Harbour", north);
+			DataAccessGroup south = AddDataAccessGroup(model, "South", null);
+			DataAccessGroup quay = AddDataAccessGroup(model, "Quay", south);
 
 			model.ExecuteCommand(new DeleteCommand(model.Data, Objects(user, group)));
 			Assert.Empty(model.Data.Users);
 			Assert.Empty(model.Data.FunctionRightGroups);
-			model.ExecuteCommand(new DeleteCommand(model.Data, Objects(harbour)));
+			model.ExecuteCommand(new DeleteCommand(model.Data, Objects(harbour, quay)));
 			Assert.Empty(north.Children);
+			Assert.Empty(south.Children);
 
 			model.Undo();
 			Assert.Equal(new[] { harbour }, north.Children);
-			Assert.Equal(new[] { north }, model.Data.DataAccessGroups);
+			Assert.Equal(new[] { quay }, south.Children);
+			Assert.Equal(new[] { north, south }, model.Data.DataAccessGroups);
 			model.Undo();
 			Assert.Equal(new[] { user }, model.Data.Users);
 			Assert.Equal(new[] { group }, model.Data.FunctionRightGroups);

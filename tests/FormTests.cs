@@ -1,4 +1,6 @@
 using System;
+using System.ComponentModel;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DataAccess;
@@ -77,6 +79,9 @@ namespace UserAdministrator2.Tests
 			model.Data.Add(administrator);
 			UserView view = new UserView(null, model);
 
+			view.SetUser(new User("New user"));
+			TestData.Call(view, "UpdatePassword");
+			Assert.False(model.Data.Modified);
 			view.SetUser(administrator);
 			TestData.Call(view, "UpdatePassword");
 			Assert.False(model.Data.Modified);
@@ -87,6 +92,62 @@ namespace UserAdministrator2.Tests
 			TestData.Call(view, "UpdatePassword");
 			Assert.Equal("changed", administrator.Password);
 			Assert.True(model.Data.Modified);
+		}
+
+		[Fact]
+		public void ListContextMenuSelectsTheItemUnderTheMouse()
+		{
+			UserAdministratorModel model = TestData.NewModel();
+			model.Data.Add(new User("anna"));
+			model.Data.Add(new User("bob"));
+			using (UserAdministratorMainForm form = new UserAdministratorMainForm(new UserAdministrator(), model))
+			{
+				form.Show();
+				ListBox users = TestData.FindAll<ListBox>(form).First(l => l.Items.Count == 2);
+				users.SelectedIndex = 0;
+				Rectangle bob = users.GetItemRectangle(1);
+				Cursor.Position = users.PointToScreen(new Point(bob.X + 30, bob.Y + bob.Height / 2));
+				TestData.Call(form, "userContextMenuStrip_Opening", users.ContextMenuStrip, new CancelEventArgs());
+				Assert.Equal("bob", ((User)users.SelectedItem).Name);
+				Assert.True(users.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "Delete").Enabled);
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void CollapseButtonCollapsesAndExpandsItsPane()
+		{
+			using (Form form = new Form())
+			{
+				form.ClientSize = new Size(300, 400);
+				SplitContainer split = new SplitContainer();
+				split.Dock = DockStyle.Fill;
+				split.Orientation = Orientation.Horizontal;
+				form.Controls.Add(split);
+				HeaderControl header = new HeaderControl();
+				header.Dock = DockStyle.Fill;
+				split.Panel2.Controls.Add(header);
+				form.Show();
+				split.SplitterDistance = 200;
+
+				TestData.Call(header, "collapseButton_Click", null, EventArgs.Empty);
+				Assert.Equal(split.Height - 35, split.SplitterDistance);
+				TestData.Call(header, "collapseButton_Click", null, EventArgs.Empty);
+				Assert.Equal(200, split.SplitterDistance);
+			}
+		}
+
+		[Fact]
+		public void ComboBoxItemsAreDrawnWithTheirName()
+		{
+			using (ComboBox comboBox = new ComboBox())
+			using (Bitmap bitmap = new Bitmap(100, 20))
+			using (Graphics graphics = Graphics.FromImage(bitmap))
+			{
+				comboBox.Items.Add(new User("anna"));
+				GUIHelper.DrawUser(comboBox, new DrawItemEventArgs(graphics, comboBox.Font, new Rectangle(0, 0, 100, 20), 0, DrawItemState.None));
+				Assert.NotEqual(bitmap.GetPixel(0, 0), bitmap.GetPixel(2, 2));
+			}
 		}
 	}
 }

@@ -49,11 +49,15 @@ namespace UserAdministrator2.Tests
 		}
 
 		[Fact]
-		public void MissingRightsFileStartsEmptyAndMissingFolderThrows()
+		public void MissingRightsFileStartsEmptyAndDamagedFileOrMissingFolderThrows()
 		{
 			UserAdministratorModel model = TestData.NewModel(TestData.TempFile());
 			Assert.Empty(model.Data.Users);
 			Assert.Empty(model.Data.DataAccessGroups);
+
+			string damaged = TestData.TempFile();
+			File.WriteAllText(damaged, "<UserAdministration><Users>");
+			Assert.ThrowsAny<System.Xml.XmlException>(() => TestData.NewModel(damaged));
 
 			Registry.SetValue(UserAdministratorModel.RegistryPath, "ApplicationRights", Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
 			FileNotFoundException e = Assert.Throws<FileNotFoundException>(() => new UserAdministratorModel());
